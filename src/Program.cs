@@ -130,10 +130,8 @@ namespace DLLServices2TestStand
        // This waits for Enter so the closing message and uptime stay in view before the process
        // exits.
        Console.ReadLine( );
-       // Whatever the try block set, the process always ends with code 0, because this line
-       // overwrites the ERR_RUNTIME set by the outer catch, and Environment.Exit( 0 ) follows.
-       s_smTheApp.AppReturnCode = 0;
-       Environment.Exit( 0 );
+       // The process ends with the return code: 0, or ERR_RUNTIME when the outer catch set it.
+       Environment.Exit( s_smTheApp.AppReturnCode );
       }   // static void Main
          static private void ChangeDefaultErrorMessageColors( )
          {
@@ -212,15 +210,15 @@ namespace DLLServices2TestStand
                      emc_dec.MessageForegroundColor.ToString( ),
                      emc_dec.MessageBackgroundColor.ToString( ), Environment.NewLine );
 
-                 // The value returned here is thrown away, and the line that follows prints pclrFG
-                 // and pclrBG again, not anything this call returned.
-                 ErrorMessagesInColor.GetDefaultMessageColors( penmSeverity );
+                 // A third way: the same pair, as a plain MessageInColor.
+                 MessageInColor mic_dmc = ErrorMessagesInColor.GetDefaultMessageColors( penmSeverity );
 
                  MessageInColor.RGBWriteLine( pclrFG, pclrBG,
                      Properties.Resources.DEFAULT_EXCEPTION_COLORS_MESSAGE,
                      strMessageSeverity,
                      Properties.Resources.DEFAULT_EXCEPTION_COLORS_METHOD_2,
-                     pclrFG.ToString( ), pclrBG.ToString( ), Environment.NewLine );
+                     mic_dmc.MessageForegroundColor.ToString( ),
+                     mic_dmc.MessageBackgroundColor.ToString( ), Environment.NewLine );
              }
              else
              {   // If the colors are the same, then the content of pclrFG and pclrBG is ignored, so
