@@ -7,54 +7,53 @@ namespace DLLServices2TestStand.Tests
 {
     /// <summary>
     /// Every test that changes the static colors or the console stays in this class, so that
-    /// none of them race.
+    /// none of them race. Each test starts in Gray on Black, its output caught.
     /// </summary>
-    public class ColorRuleTests
+    public class ColorRuleTests : IDisposable
     {
-        static private void SetConsoleColors( )
+        private readonly TextWriter _twOut = Console.Out;
+        private readonly TextWriter _twError = Console.Error;
+        private readonly StringWriter _swOut = new StringWriter( );
+        private readonly StringWriter _swError = new StringWriter( );
+
+        public ColorRuleTests( )
         {
+            Console.SetOut( _swOut );
+            Console.SetError( _swError );
             Console.ForegroundColor = ConsoleColor.Gray;
             Console.BackgroundColor = ConsoleColor.Black;
-        }   // static private void SetConsoleColors
+        }   // public ColorRuleTests
+
+        public void Dispose( )
+        {
+            Console.SetOut( _twOut );
+            Console.SetError( _twError );
+        }   // public void Dispose
 
         [Fact]
         public void ReportExceptionFollowsItsOptions( )
         {
-            TextWriter twOut = Console.Out;
-            TextWriter twError = Console.Error;
-            StringWriter swOut = new StringWriter( );
-            StringWriter swError = new StringWriter( );
-            Console.SetOut( swOut );
-            Console.SetError( swError );
-            try
-            {
-                ExceptionLogger exl = new ExceptionLogger( );
-                exl.ReportException( new InvalidOperationException( "plain {0}" ), "First" );
-                Assert.Equal( "An exception of type System.InvalidOperationException arose in method First: plain {0}",
-                    swError.ToString( ).TrimEnd( ) );
-                Assert.Equal( "", swOut.ToString( ) );
+            ExceptionLogger exl = new ExceptionLogger( );
+            exl.ReportException( new InvalidOperationException( "plain {0}" ), "First" );
+            Assert.Equal( "An exception of type System.InvalidOperationException arose in method First: plain {0}",
+                _swError.ToString( ).TrimEnd( ) );
+            Assert.Equal( "", _swOut.ToString( ) );
 
-                // On the console without RestoreColors, the console keeps the fatal colors.
-                exl.OptionFlags = ExceptionLogger.OutputOptions.DirectConsoleOut;
-                SetConsoleColors( );
-                exl.ReportException( new Exception( "kept" ), "Second" );
-                Assert.Contains( "arose in method Second: kept", swOut.ToString( ) );
-                Assert.Equal( ErrorMessagesInColor.FatalExceptionTextColor, Console.ForegroundColor );
-                Assert.Equal( ErrorMessagesInColor.FatalExceptionBackgroundColor, Console.BackgroundColor );
+            // On the console without RestoreColors, the console keeps the fatal colors.
+            exl.OptionFlags = ExceptionLogger.OutputOptions.DirectConsoleOut;
+            exl.ReportException( new Exception( "kept" ), "Second" );
+            Assert.Contains( "arose in method Second: kept", _swOut.ToString( ) );
+            Assert.Equal( ErrorMessagesInColor.FatalExceptionTextColor, Console.ForegroundColor );
+            Assert.Equal( ErrorMessagesInColor.FatalExceptionBackgroundColor, Console.BackgroundColor );
 
-                // With RestoreColors, the colors from before the report come back.
-                exl.OptionFlags |= ExceptionLogger.OutputOptions.RestoreColors;
-                SetConsoleColors( );
-                exl.ReportException( new Exception( "restored" ), "Third" );
-                Assert.Contains( "arose in method Third: restored", swOut.ToString( ) );
-                Assert.Equal( ConsoleColor.Gray, Console.ForegroundColor );
-                Assert.Equal( ConsoleColor.Black, Console.BackgroundColor );
-            }
-            finally
-            {
-                Console.SetOut( twOut );
-                Console.SetError( twError );
-            }
+            // With RestoreColors, the colors from before the report come back.
+            exl.OptionFlags |= ExceptionLogger.OutputOptions.RestoreColors;
+            Console.ForegroundColor = ConsoleColor.Gray;
+            Console.BackgroundColor = ConsoleColor.Black;
+            exl.ReportException( new Exception( "restored" ), "Third" );
+            Assert.Contains( "arose in method Third: restored", _swOut.ToString( ) );
+            Assert.Equal( ConsoleColor.Gray, Console.ForegroundColor );
+            Assert.Equal( ConsoleColor.Black, Console.BackgroundColor );
         }   // public void ReportExceptionFollowsItsOptions
 
         [Fact]
@@ -74,21 +73,10 @@ namespace DLLServices2TestStand.Tests
         [Fact]
         public void WriteLinePutsBackTheConsoleColors( )
         {
-            TextWriter twOut = Console.Out;
-            StringWriter swOut = new StringWriter( );
-            Console.SetOut( swOut );
-            try
-            {
-                SetConsoleColors( );
-                new MessageInColor( ConsoleColor.White, ConsoleColor.DarkGray ).WriteLine( "{0} on {1}", "A", "B" );
-                Assert.Equal( "A on B", swOut.ToString( ).TrimEnd( ) );
-                Assert.Equal( ConsoleColor.Gray, Console.ForegroundColor );
-                Assert.Equal( ConsoleColor.Black, Console.BackgroundColor );
-            }
-            finally
-            {
-                Console.SetOut( twOut );
-            }
+            new MessageInColor( ConsoleColor.White, ConsoleColor.DarkGray ).WriteLine( "{0} on {1}", "A", "B" );
+            Assert.Equal( "A on B", _swOut.ToString( ).TrimEnd( ) );
+            Assert.Equal( ConsoleColor.Gray, Console.ForegroundColor );
+            Assert.Equal( ConsoleColor.Black, Console.BackgroundColor );
         }   // public void WriteLinePutsBackTheConsoleColors
 
         [Fact]
@@ -99,22 +87,16 @@ namespace DLLServices2TestStand.Tests
             ErrorMessagesInColor.RecoverableExceptionTextColor = ConsoleColor.Magenta;
             ErrorMessagesInColor.RecoverableExceptionBackgroundColor = ConsoleColor.DarkYellow;
 
-            MessageInColor [ ] amicFatal = { ErrorMessagesInColor.GetDefaultErrorMessageColors( ErrorMessagesInColor.ErrorSeverity.Fatal ),
-                ErrorMessagesInColor.GetDefaultMessageColors( ErrorMessagesInColor.ErrorSeverity.Fatal ) };
-            MessageInColor [ ] amicRecoverable = { ErrorMessagesInColor.GetDefaultErrorMessageColors( ErrorMessagesInColor.ErrorSeverity.Recoverable ),
-                ErrorMessagesInColor.GetDefaultMessageColors( ErrorMessagesInColor.ErrorSeverity.Recoverable ) };
-
-            foreach ( MessageInColor mic in amicFatal )
+            foreach ( ErrorMessagesInColor.ErrorSeverity enmSeverity in Enum.GetValues<ErrorMessagesInColor.ErrorSeverity>( ) )
             {
-                Assert.Equal( ConsoleColor.Green, mic.MessageForegroundColor );
-                Assert.Equal( ConsoleColor.DarkCyan, mic.MessageBackgroundColor );
-            }   // foreach ( MessageInColor mic in amicFatal )
-
-            foreach ( MessageInColor mic in amicRecoverable )
-            {
-                Assert.Equal( ConsoleColor.Magenta, mic.MessageForegroundColor );
-                Assert.Equal( ConsoleColor.DarkYellow, mic.MessageBackgroundColor );
-            }   // foreach ( MessageInColor mic in amicRecoverable )
+                bool fFatal = enmSeverity == ErrorMessagesInColor.ErrorSeverity.Fatal;
+                foreach ( MessageInColor mic in new [ ] { ErrorMessagesInColor.GetDefaultErrorMessageColors( enmSeverity ),
+                    ErrorMessagesInColor.GetDefaultMessageColors( enmSeverity ) } )
+                {
+                    Assert.Equal( fFatal ? ConsoleColor.Green : ConsoleColor.Magenta, mic.MessageForegroundColor );
+                    Assert.Equal( fFatal ? ConsoleColor.DarkCyan : ConsoleColor.DarkYellow, mic.MessageBackgroundColor );
+                }   // foreach ( MessageInColor mic ...
+            }   // foreach ( ErrorMessagesInColor.ErrorSeverity enmSeverity ...
         }   // public void DefaultColorsFollowTheCurrentPairOfEachSeverity
     }   // public class ColorRuleTests
 }   // namespace DLLServices2TestStand.Tests
