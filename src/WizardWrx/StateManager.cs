@@ -11,10 +11,12 @@ namespace WizardWrx.DLLServices2
     /// </summary>
     public class StateManager
     {
+        // The root assembly comes first: the instance's initializers read it.
         static private readonly Assembly s_asmRoot = Assembly.GetEntryAssembly( );
         static private readonly StateManager s_smTheInstance = new StateManager( );
 
         private string [ ] _astrErrorMessages;
+        private readonly Lazy<int> _intSubsystemID = new Lazy<int>( ReadSubsystemID );
 
         private StateManager( )
         {   // Both start-up times are the same instant.
@@ -44,12 +46,14 @@ namespace WizardWrx.DLLServices2
         /// </summary>
         public int AppSubsystemID
         {
-            get
-            {
-                using ( PEReader peReader = new PEReader( File.OpenRead( GetAssemblyFQFN( ) ) ) )
-                    return ( int ) peReader.PEHeaders.PEHeader.Subsystem;
-            }
+            get { return _intSubsystemID.Value; }
         }   // public int AppSubsystemID
+
+        static private int ReadSubsystemID( )
+        {   // The file is read once, when the ID is first asked for.
+            using ( PEReader peReader = new PEReader( File.OpenRead( s_asmRoot.Location ) ) )
+                return ( int ) peReader.PEHeaders.PEHeader.Subsystem;
+        }   // static private int ReadSubsystemID
 
         public string GetAppSubsystemString( )
         {
