@@ -20,7 +20,7 @@ namespace DLLServices2TestStand
       /// The position of each message matches the return code it describes: index 0 is success and
       /// index 1 is ERR_RUNTIME, so adding a code means adding its message at that same index.
       /// </summary>
-      static private readonly string[] s_astrErrorMessagres =
+      static private readonly string[] s_astrErrorMessages =
       {
        Properties.Resources.ERRMSG_SUCCESS,   // 0
        Properties.Resources.ERRMSG_RUNTIME    // 1
@@ -32,7 +32,7 @@ namespace DLLServices2TestStand
       {   // Load the table of error messages.
        // This table must be loaded before any report is made, so that return codes can be paired
        // with their messages.
-       s_smTheApp.LoadErrorMessageTable( s_astrErrorMessagres );
+       s_smTheApp.LoadErrorMessageTable( s_astrErrorMessages );
           // Set a command line error output flag.
        s_smTheApp.AppExceptionLogger.OptionFlags |= ExceptionLogger.OutputOptions.DirectConsoleOut;
 
@@ -49,7 +49,7 @@ namespace DLLServices2TestStand
                tdfLocalTime.FormatThisTime( s_smTheApp.AppStartupTimeLocal ),
                tdfLocalTime.FormatThisTime( s_smTheApp.AppStartupTimeUtc ),
                Environment.NewLine );
-           Console.WriteLine( Properties.Resources.MSG_ASBSOLUTE_ASSEMBLYNAME,
+           Console.WriteLine( Properties.Resources.MSG_ABSOLUTE_ASSEMBLYNAME,
                s_smTheApp.GetAssemblyFQFN( ) );
            Console.WriteLine( Properties.Resources.MSG_ASSEMBLY_SUBSYSTEM,
                s_smTheApp.AppSubsystemID, s_smTheApp.GetAppSubsystemString( ), Environment.NewLine );
@@ -157,13 +157,13 @@ namespace DLLServices2TestStand
              // The colour properties are read at the moment of the call, so after
              // ChangeDefaultErrorMessageColors these lines show the new values rather than the
              // originals.
-             ShowDefaulErrorMessageColors( ErrorMessagesInColor.FatalExceptionTextColor, 
+             ShowDefaultErrorMessageColors( ErrorMessagesInColor.FatalExceptionTextColor, 
                  ErrorMessagesInColor.FatalExceptionBackgroundColor, ErrorMessagesInColor.ErrorSeverity.Fatal );
-             ShowDefaulErrorMessageColors( ErrorMessagesInColor.RecoverableExceptionTextColor, 
+             ShowDefaultErrorMessageColors( ErrorMessagesInColor.RecoverableExceptionTextColor, 
                  ErrorMessagesInColor.RecoverableExceptionBackgroundColor, ErrorMessagesInColor.ErrorSeverity.Recoverable );
          }   // static private void ShowCurrentDefaultErrorMessageColors( )
 
-         static private void ShowDefaulErrorMessageColors( ConsoleColor pclrFG, ConsoleColor pclrBG,
+         static private void ShowDefaultErrorMessageColors( ConsoleColor pclrFG, ConsoleColor pclrBG,
              ErrorMessagesInColor.ErrorSeverity penmSeverity )
          {   // Show interesting default color sets, by proxy.  First shape the 
              // severity string.
@@ -228,6 +228,6 @@ namespace DLLServices2TestStand
                      Properties.Resources.DEFAULT_EXCEPTION_COLORS_PROPERTIES,
                      pclrFG.ToString( ), pclrBG.ToString( ), Environment.NewLine );
              }
-         }   // static private void ShowDefaulErrorMessageColors( )
+         }   // static private void ShowDefaultErrorMessageColors( )
    }   // class Program
 }   // namespace DLLServices2TestStand
